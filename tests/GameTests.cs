@@ -166,4 +166,14 @@ public class GameTests {
 		Assert.Equal(new[] { "coins = 1", "coins = 1", "coins = 2" }, output.Split('\n').Where(line => line.StartsWith("coins")));
 	}
 
+	[Fact]
+	public void HelpOpensInTheFirstGameOnlyUntilTapped () {
+		string output = Play("wait 1", "screen", "click 640 400", "screen", "pref ft", "level game", "wait 1", "screen");
+		string[] screens = Screens(output);
+
+		Assert.StartsWith("[dark] | [help_bg] |", screens[0]);
+		Assert.DoesNotContain("help_bg", screens[1]);
+		Assert.Contains("ft = 1", output);
+		Assert.DoesNotContain("help_bg", screens[2]);
+	}
 }

@@ -134,6 +134,7 @@ pin8=pin.transform.GetChild(7).gameObject;
 pin9=pin.transform.GetChild(8).gameObject; 
 pin10=pin.transform.GetChild(9).gameObject; 
 canplay=true; 
+help_show=PlayerPrefs.GetInt("ft")==0; 
  } 
  
  public void LateUpdate() { 
