@@ -1,7 +1,8 @@
 // A plain stand-in for the Unity engine, which no registry serves: only the types and members that the game's
 // scripts call, plus a few host-side members for example/ (Application.Frame and levels, the Input setters,
-// GameObject.isPrefab, Transform.parent, Object.FindObjectsOfType, PlayerPrefs.SetString, GUI.items). A frame runs Start, Update, the coroutines and Invokes
-// whose time has come, the Rigidbody moves, LateUpdate and OnGUI twice. There is no renderer, gravity or collision.
+// GameObject.isPrefab, Transform.parent, Object.FindObjectsOfType, PlayerPrefs.SetString, GUI.items).
+// A frame runs Start, Update, the coroutines and Invokes whose time has come, the Rigidbody moves, LateUpdate
+// and OnGUI twice. There is no renderer, gravity or collision.
 using System;
 using System.Collections;
 using System.Collections.Generic;
