@@ -111,13 +111,14 @@ public class GameTests {
 
 	[Fact]
 	public void PauseMenuResumesRestartsAndLeavesForTheMenu () {
-		string output = Play("pref ft 1", "key Escape", "screen", "key Escape", "screen", "click 100 200", "screen",
+		string output = Play("pref ft 1", "key Escape", "screen", "key Escape", "screen", "where gamepaused", "click 100 200", "screen",
 			"click 941 475", Throw, "wait 1", "key Escape", "click 631 475", "wait 0.1", "where ball(Clone)",
 			"click 100 200", "click 351 475", "wait 0.1", "screen");
 		string[] screens = Screens(output);
 
 		Assert.Equal("<mmenu> | <restart> | <resume>", screens[0]);
 		Assert.StartsWith("<pause> |", screens[1]);
+		Assert.Contains("gamepaused is not in the scene", output);
 		Assert.Equal("<mmenu> | <restart> | <resume>", screens[2]);
 		Assert.Contains("sound: ballrun", output);
 		Assert.Contains("ball(Clone) (-805.0, 80.0, -1100.0)", output);

@@ -177,6 +177,7 @@ help_show=PlayerPrefs.GetInt("ft")==0;
             {
 		        Time.timeScale=1;  
                 isgp=false; 
+                gamepaused.SetActive(false); 
             }   
             else if(isgp==false)
             {
