@@ -307,8 +307,6 @@ namespace UnityEngine {
 		public static Vector3 left => new Vector3(-1, 0, 0);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
@@ -320,6 +318,7 @@ namespace UnityEngine {
 #pragma warning restore 660, 661
 
 	public static class Mathf {
+		public const float PI = 3.14159274f;
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 	}

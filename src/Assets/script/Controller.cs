@@ -144,13 +144,11 @@ help_show=PlayerPrefs.GetInt("ft")==0;
  
 
 	 public void Update () { 
-         bool ap=true; 
          if(PlayerPrefs.GetInt("sound")==0)        
             AudioListener.pause=false; 
            if(PlayerPrefs.GetInt("sound")==1)        
              AudioListener.pause=true;  
-      float dist=Vector3.Distance(cube.transform.position,transform.position);
-          if(touched==ap)
+          if(touched)
             {  
                 touched=false; 
 			StartCoroutine(stepo());
@@ -223,7 +221,7 @@ help_show=PlayerPrefs.GetInt("ft")==0;
 		     else if(Input.GetMouseButton(0)) 
 			  {
 				  endPos = Input.mousePosition;	
-				 angle.Add((Mathf.Atan2(((float)endPos.y - (float)startPos.y), ((float)endPos.x - (float)startPos.x)) * 180) / (float)3.1415927);
+				 angle.Add(Mathf.Atan2(endPos.y - startPos.y, endPos.x - startPos.x) * 180 / Mathf.PI);
 			  }
 		  }
 
