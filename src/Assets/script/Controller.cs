@@ -640,11 +640,11 @@ yield return new WaitForSeconds(1);
   if(isgo==true){    
               gameover.SetActive(true); 
           if(total1>total2) 
-GUI.Label(new Rect(0, 310, 1280, 100),PlayerPrefs.GetString("name1")+" WINS",winLabelStyle); 
+GUI.Label(new Rect(0, 310, native_width, 100),PlayerPrefs.GetString("name1")+" WINS",winLabelStyle); 
               else if(total1<total2) 
-GUI.Label(new Rect(0, 310, 1280, 100), PlayerPrefs.GetString("name2")+" WINS",winLabelStyle); 
+GUI.Label(new Rect(0, 310, native_width, 100), PlayerPrefs.GetString("name2")+" WINS",winLabelStyle); 
               else if(total1==total2) 
-GUI.Label(new Rect(0, 310, 1280, 100), "GAME DRAW...",winLabelStyle); 
+GUI.Label(new Rect(0, 310, native_width, 100), "GAME DRAW...",winLabelStyle); 
              GUI.Label(new Rect(190, 400, 450, 100),PlayerPrefs.GetString("name1")+" : "+total1,headerStyle); 
              GUI.Label(new Rect(640, 400, 450, 100),PlayerPrefs.GetString("name2")+" : "+total2,headerStyle); 
               if (GUI.Button(new Rect(320,530, 242, 110),"", mmenu)) {  
@@ -695,9 +695,9 @@ else
         if(help_show==true) 
         { 
         	GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark,ScaleMode.StretchToFill,true, 0.0F); 
-GUI.DrawTexture(new Rect(0,0,1280,800),help_bg);  
+GUI.DrawTexture(new Rect(0,0,native_width,native_height),help_bg);  
            
-            if(GUI.Button(new Rect(0,0,1280,800),"",labelStyle)) 
+            if(GUI.Button(new Rect(0,0,native_width,native_height),"",labelStyle)) 
             {  
                 help_show=false;  
                 PlayerPrefs.SetInt("ft",1); 
@@ -706,8 +706,8 @@ GUI.DrawTexture(new Rect(0,0,1280,800),help_bg);
         }  
         if(show_score==true)     
         {   
-            GUI.DrawTexture(new Rect(0,0,1280,800),dark,ScaleMode.StretchToFill,true,0);  
-           if(GUI.Button(new Rect(0,0,1280,800),"",labelStyle))
+            GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark,ScaleMode.StretchToFill,true,0);  
+           if(GUI.Button(new Rect(0,0,native_width,native_height),"",labelStyle))
            { 
                show_score=false; 
 			Time.timeScale=1;  
@@ -751,12 +751,12 @@ GUI.Label(new Rect(1025,505,75,88),total2.ToString(),labelStyle);
        if(p1turn==true) 
        { 
         GUI.DrawTexture(new Rect(0,10,score_bg_left_wari.width,score_bg_left_wari.height),score_bg_left_wari); 
-        GUI.DrawTexture(new Rect(1280-score_bg_rite.width,10,score_bg_rite.width,score_bg_rite.height),score_bg_rite); 
+        GUI.DrawTexture(new Rect(native_width-score_bg_rite.width,10,score_bg_rite.width,score_bg_rite.height),score_bg_rite); 
        } 
        else 
        { 
         GUI.DrawTexture(new Rect(0,10,score_bg_left.width,score_bg_left.height),score_bg_left,ScaleMode.StretchToFill,true,0); 
-        GUI.DrawTexture(new Rect(1280-score_bg_rite_wari.width,10,score_bg_rite_wari.width,score_bg_rite_wari.height),score_bg_rite_wari,ScaleMode.StretchToFill,true,0); 
+        GUI.DrawTexture(new Rect(native_width-score_bg_rite_wari.width,10,score_bg_rite_wari.width,score_bg_rite_wari.height),score_bg_rite_wari,ScaleMode.StretchToFill,true,0); 
        } 
         GUI.Label(new Rect(0,10,220,131),PlayerPrefs.GetString("name1"),headerStyle); 
             GUI.Label(new Rect(1060,10,220,131),PlayerPrefs.GetString("name2"),headerStyle); 
@@ -764,9 +764,9 @@ GUI.Label(new Rect(1025,505,75,88),total2.ToString(),labelStyle);
             GUI.Label(new Rect(945,10,110,131),total2.ToString(),headerStyle); 
 GUI.DrawTexture(new Rect(640-frame_bg.width/2,10,frame_bg.width,70),frame_bg);  
         if(p1turn==true)
-          GUI.Label(new Rect(0,10,1280,70),"FRAME : "+(wari1+1),labelStyle); 
+          GUI.Label(new Rect(0,10,native_width,70),"FRAME : "+(wari1+1),labelStyle); 
           else
-         GUI.Label(new Rect(0,10,1280,70),"FRAME : "+(wari2+1),labelStyle); 
+         GUI.Label(new Rect(0,10,native_width,70),"FRAME : "+(wari2+1),labelStyle); 
               if(spare_show==true) 
               { 
                   mango=mango+Time.deltaTime/2;  
