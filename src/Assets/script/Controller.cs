@@ -37,7 +37,7 @@ public GameObject machine2;
    	float time_call; 
 	float height; 
     float power; 
-    bool turn_turn; 
+    bool p1_threw; 
     bool help_show; 
     bool spare_show; 
     bool strike_show; 
@@ -52,7 +52,7 @@ public GameObject machine2;
     int shots;
     int total1;
     int total2;
-    bool stopa; 
+    bool check_pins; 
     int[] score1=new int[12]; 
     int[] score2=new int[12]; 
     int[] score11=new int[12]; 
@@ -104,7 +104,7 @@ public Material ball_mat;
 public Texture2D tex1,tex2,tex3; 
 public int ball_sel;  
 public UnityScript.Lang.Array angle=new UnityScript.Lang.Array();  
-    float mango,h_variable,w_variable;  
+    float popup_scale,popup_height,popup_width;  
  public void Start() { 
     Time.timeScale =1; 
   GetComponent<SmoothFollow>().enabled = false;
@@ -151,9 +151,9 @@ help_show=PlayerPrefs.GetInt("ft")==0;
           if(touched)
             {  
                 touched=false; 
-			StartCoroutine(stepo());
+			StartCoroutine(check_pins_later());
             }
-   if(stopa==true)   
+   if(check_pins==true)   
     {
         if((pin1==null||pin1.GetComponent<Rigidbody>().velocity==Vector3.zero||pin1.GetComponent<Rigidbody>().velocity.magnitude<0.5f)
         &&(pin2==null||pin2.GetComponent<Rigidbody>().velocity==Vector3.zero||pin2.GetComponent<Rigidbody>().velocity.magnitude<0.5f)
@@ -166,7 +166,7 @@ help_show=PlayerPrefs.GetInt("ft")==0;
         &&(pin9==null||pin9.GetComponent<Rigidbody>().velocity==Vector3.zero||pin9.GetComponent<Rigidbody>().velocity.magnitude<0.5f)
         &&(pin10==null||pin10.GetComponent<Rigidbody>().velocity==Vector3.zero||pin10.GetComponent<Rigidbody>().velocity.magnitude<0.5f)) 
         {
-        stopa=false; 
+        check_pins=false; 
         StartCoroutine(regen()); 
         } 
     } 
@@ -277,10 +277,10 @@ public void score_calculator()
             total2+=score2[x+1]; 
     }
 }
-public IEnumerator stepo()
+public IEnumerator check_pins_later()
 {
                         yield return new WaitForSeconds(1); 
-                         stopa=true;
+                         check_pins=true;
                 
 }
 public void delaycam()
@@ -291,9 +291,9 @@ public IEnumerator regen()
 {
     Invoke("delaycam",2); 
   if(p1turn==true)
-   turn_turn=true;
+   p1_threw=true;
     else
-   turn_turn=false;
+   p1_threw=false;
 
  remaining=10; 
    StartCoroutine(machine_move());
@@ -611,7 +611,7 @@ public IEnumerator cam_move()
       iTween.MoveTo(gameObject,new Vector3(-804,248,900),8); 
        iTween.RotateTo(gameObject,new Vector3(10,0,0),10); 
 } 
-public IEnumerator cam_wapis()
+public IEnumerator cam_back()
 {
        iTween.MoveTo(gameObject,new Vector3(-817,95,-1180),2);
      iTween.RotateTo(gameObject,new Vector3(5,0,0),2);
@@ -711,10 +711,10 @@ GUI.DrawTexture(new Rect(0,0,native_width,native_height),help_bg);
            { 
                show_score=false; 
 			Time.timeScale=1;  
-            StartCoroutine(cam_wapis());  
+            StartCoroutine(cam_back());  
            }   
             score_calculator();  
-            if(turn_turn==true)  
+            if(p1_threw==true)  
             {
                GUI.DrawTexture(new Rect(160,100,960,203),sc1_star,ScaleMode.StretchToFill,true,0);  
                GUI.DrawTexture(new Rect(160,426,960,203),sc2,ScaleMode.StretchToFill,true,0);  
@@ -769,42 +769,42 @@ GUI.DrawTexture(new Rect(640-frame_bg.width/2,10,frame_bg.width,70),frame_bg);
          GUI.Label(new Rect(0,10,native_width,70),"FRAME : "+(wari2+1),labelStyle); 
               if(spare_show==true) 
               { 
-                  mango=mango+Time.deltaTime/2;  
-        w_variable = Mathf.Lerp(0, spare.width, mango);  
-        h_variable = Mathf.Lerp(0, spare.height, mango);  
-                  GUI.DrawTexture(new Rect(native_width/2-w_variable/2,native_height/2-h_variable/2,w_variable,h_variable),spare);    
-                  if(w_variable==spare.width)  
+                  popup_scale=popup_scale+Time.deltaTime/2;  
+        popup_width = Mathf.Lerp(0, spare.width, popup_scale);  
+        popup_height = Mathf.Lerp(0, spare.height, popup_scale);  
+                  GUI.DrawTexture(new Rect(native_width/2-popup_width/2,native_height/2-popup_height/2,popup_width,popup_height),spare);    
+                  if(popup_width==spare.width)  
                   {
                       spare_show=false; 
-                      mango=0;  
+                      popup_scale=0;  
 			Time.timeScale=0;  
                       show_score=true;  
                   }
               } 
               else if(strike_show==true)  
               {   
-                  mango=mango+Time.deltaTime/2;  
-        w_variable = Mathf.Lerp(0, strike.width, mango);  
-        h_variable = Mathf.Lerp(0, strike.height, mango);  
-                  GUI.DrawTexture(new Rect(native_width/2-w_variable/2,native_height/2-h_variable/2,w_variable,h_variable),strike);    
-                  if(w_variable==strike.width)  
+                  popup_scale=popup_scale+Time.deltaTime/2;  
+        popup_width = Mathf.Lerp(0, strike.width, popup_scale);  
+        popup_height = Mathf.Lerp(0, strike.height, popup_scale);  
+                  GUI.DrawTexture(new Rect(native_width/2-popup_width/2,native_height/2-popup_height/2,popup_width,popup_height),strike);    
+                  if(popup_width==strike.width)  
                   {
                       strike_show=false; 
-                      mango=0;  
+                      popup_scale=0;  
 			Time.timeScale=0;  
                       show_score=true;  
                   } 
               }  
               else if(pin_show==true)   
               {   
-                  mango=mango+Time.deltaTime/2;  
-        w_variable = Mathf.Lerp(0, pc[10-remaining].width, mango);  
-        h_variable = Mathf.Lerp(0, pc[10-remaining].height, mango);  
-                  GUI.DrawTexture(new Rect(native_width/2-w_variable/2,native_height/2-h_variable/2,w_variable,h_variable),pc[10-remaining]);    
-                  if(w_variable==pc[10-remaining].width)  
+                  popup_scale=popup_scale+Time.deltaTime/2;  
+        popup_width = Mathf.Lerp(0, pc[10-remaining].width, popup_scale);  
+        popup_height = Mathf.Lerp(0, pc[10-remaining].height, popup_scale);  
+                  GUI.DrawTexture(new Rect(native_width/2-popup_width/2,native_height/2-popup_height/2,popup_width,popup_height),pc[10-remaining]);    
+                  if(popup_width==pc[10-remaining].width)  
                   {
                       pin_show=false; 
-                      mango=0;  
+                      popup_scale=0;  
 			Time.timeScale=0;   
                       show_score=true;  
                   }  
